@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Keeps a scrollbar's handle at its minimum size.
+/// </summary>
+public class LateUpdateScale : MonoBehaviour {
+
+	// Use this for initialization
+	void Awake ()
+    {
+        sb = GetComponent<Scrollbar>();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        sb.size = 0;
+	}
+    private Scrollbar sb;
+}
