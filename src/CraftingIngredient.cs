@@ -1,0 +1,5 @@
+[System.Serializable]
+public struct CraftingIngredient {
+    public ItemType type;
+    public int count;
+}

@@ -1,0 +1,3 @@
+public enum ItemUsingType {
+    None, Eat, Poot
+}
