@@ -78,9 +78,8 @@ public class BotSpawnPoint : MonoBehaviour {
 			// 32400, so the player must be between 70 and 180 units away.
 			if (d > MinInstanceDistance*MinInstanceDistance && d < MaxInstanceDistance*MaxInstanceDistance) {
 				int bnum = bots.Count;
-				int numbots = Bots.Count;
-				// The limit is checked against the static Bots list, not this point's own bots
-				// list, and nothing in this class adds to Bots.
+				// The limit counts this point's own live bots.
+				int numbots = bots.FindAll(b => b != null).Count;
 				if (numbots < MaxBotsInSpawnPoint) {
 					md = 99999.0f;
 					for (int i=0; i < bnum; i++) {

@@ -8,6 +8,7 @@ public class BreakableRigidbody : MonoBehaviour
     {
         if (coll.relativeVelocity.magnitude > 1f)
         {
+            Destroy(gameObject);
         }
     }
 }

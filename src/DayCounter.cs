@@ -23,7 +23,7 @@ public class DayCounter : MonoBehaviour {
         if (k > 0) {
             // k starts at 1.5 and drops 0.02 per frame. Lerp clamps above 1, so the text stays
             // opaque for 25 frames, then fades over 50.
-            textNextDay.color = Color.Lerp(col1, col2, k);
+            textNextDay.color = Color.Lerp(col2, col1, k);
             k -= 0.02f;
         }
     }

@@ -192,11 +192,11 @@ public class InventoryBackpackBox : InventoryPanel
     }
 
     /// <summary>
-    /// Scans counterGathered only for indices below the box's current entry count.
+    /// Brings the box to the gathered count of every item type.
     /// </summary>
     public void UpdateItemsCount()
     {
-        int s = itemsDictionary.Count;
+        int s = GameController.Instance.playerData.counterGathered.Length;
         var gatheredItemTypes = new List<ItemType>();
         for (var key = 0; key < s; key++ )
         {
@@ -220,8 +220,8 @@ public class InventoryBackpackBox : InventoryPanel
 
         foreach (var type in intersection)
         {
-            int difCount = GameController.Instance.playerData.counterGathered[(int)type];
-            // Passes the gathered total, which the adding overload adds onto the existing count.
+            // The adding overload takes only the difference from the count shown.
+            int difCount = GameController.Instance.playerData.counterGathered[(int)type] - (itemsDictionary.ContainsKey(type) ? itemsDictionary[type].count : 0);
             UpdateItemCount(type, difCount);
         }
     }

@@ -70,6 +70,7 @@ public class MenuManager : MonoBehaviour {
         panelRect.anchoredPosition = Vector2.zero;
     }
     public void HidePanel(RectTransform panelRect) {
+        panelRect.anchoredPosition = new Vector2(10000f, 0f);
     }
 
     public void LoadLevel(int levelID) {

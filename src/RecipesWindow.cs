@@ -57,15 +57,13 @@ public class RecipesWindow : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs on every enable, but entries are rebuilt only after Start has run, so the first enable
-    /// before Start leaves the grid empty and recipeItems unset.
+    /// Runs on every enable, the first one before Start included.
     /// </summary>
     void OnEnable()
     {
         DeleteChildrens(recipesGridTrf);
-        // isInitialized is never set in the shown code, so this rebuilds the list on every enable
-        // after Start.
-        if ((!isInitialized) && (isStarted))
+        // isInitialized is never set in the shown code, so this rebuilds the list on every enable.
+        if (!isInitialized)
         {
             recipeItems = new List<RecipeItem>();
             foreach (var craftingRecipe in ItemsSetup.Instance.recipes)
@@ -90,7 +88,6 @@ public class RecipesWindow : MonoBehaviour
             recipeItems.First().ItemClick();
         }
 
-        // Throws if recipeItems is still null, which happens when enabled before Start.
         UpdateAvailability();
     }
 
