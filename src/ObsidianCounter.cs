@@ -127,11 +127,12 @@ public class ObsidianCounter : MonoBehaviour
         state1 = PlayerPrefs.GetInt("state1");
         startPauseTemblor = PlayerPrefs.GetFloat("startPauseTemblor");
         pauseTemblor = PlayerPrefs.GetFloat("pauseTemblor");
-        // Loading skips the initial 240 s gap.
-        first = false;
+        // Loading a save skips the initial 240 s gap.
+        first = !PlayerPrefs.HasKey("state1");
         countStage = PlayerPrefs.GetInt("Stage", 1);
         maxCount = PlayerPrefs.GetInt("maxCount", maxCount);
         textStage.text = "Stage " + countStage.ToString();
+        textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
         fillObsidian.fillAmount = (float)currCont / (float)maxCount;
     }
 
@@ -164,8 +165,8 @@ public class ObsidianCounter : MonoBehaviour
 
     public void AddObsidian()
     {
-        AddObsidian(1);
         state = 1;
+        AddObsidian(1);
         currAdd ++;
         pauseAdd = 0;
     }

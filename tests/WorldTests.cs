@@ -134,6 +134,12 @@ public class WorldTests : SceneTest {
         Assert.NotEqual(0f, cam.transform.localPosition.x);
         Frames(10);
         Assert.Equal(0f, cam.transform.localPosition.x);
+
+        for (int i = 0; i < 20; i++) {
+            counter.AddObsidian();
+        }
+        Frames(9);
+        Assert.Equal(("Stage 3", 0f), (counter.textStage.text, cam.transform.localPosition.x));
     }
 
     [Fact]
@@ -144,7 +150,7 @@ public class WorldTests : SceneTest {
         Frames(1);
         counter.SaveParametrs();
         Assert.Equal((2, 20, 1), (PlayerPrefs.GetInt("Stage"), PlayerPrefs.GetInt("maxCount"), PlayerPrefs.GetInt("state1")));
-        Assert.Equal(720f, PlayerPrefs.GetFloat("startPauseTemblor"));
+        Assert.Equal(240f, PlayerPrefs.GetFloat("startPauseTemblor"));
 
         Host.UnloadScene();
         PlayerPrefs.SetFloat("pauseTemblor", 0f);
