@@ -16,8 +16,9 @@ public class Fishing : MonoBehaviour {
 
     void Update() {
         rx = camtr.rotation.eulerAngles.x;
-        // Pitching the camera into these ranges drops the cast and clears any catch.
-        if (( rx < -15 && rx > -60) || (rx > 45 && rx < 60)) {
+        // Pitching the camera into these ranges drops the cast and clears any catch; euler x is in
+        // [0, 360), so 300..345 is 15..60 degrees upward.
+        if (( rx > 300 && rx < 345) || (rx > 45 && rx < 60)) {
             fishingRodWeapon.ReleaseBow();
             tipCollider.enabled = false;
             fishingRodWeapon.fishIsCaught = false;

@@ -67,5 +67,10 @@ public class FishingTests : SceneTest {
         Frames(1);
         Assert.Equal(0f, rod.fishTimer);
         Assert.False(rod.fishIsCaught);
+
+        Cast();
+        tip.camtr.eulerAngles = new Vector3(-30f, 0f, 0f);
+        Frames(1);
+        Assert.Equal(0f, rod.fishTimer);
     }
 }
