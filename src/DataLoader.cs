@@ -27,8 +27,8 @@ public class DataLoader : MonoBehaviour {
             k++;
             if (k == 10) {
                 TextAsset a = Resources.Load("Data/CraftData") as TextAsset;
-                strLines = a.text.Split('\n');
-                // Resources/Data/CraftData gives one recipe per line.
+                strLines = a.text.TrimEnd().Split('\n');
+                // Resources/Data/CraftData gives one recipe per line; a trailing line break adds none.
                 recipes = new CraftingRecipe[strLines.Length];
 
                 for (int i = 0; i < recipes.Length; i++) {

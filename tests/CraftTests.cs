@@ -6,8 +6,12 @@ using Xunit;
 public class CraftTests : SceneTest {
     [Fact]
     public void DataLoaderReadsTheRecipesOfCraftDataOverItsFrames() {
+        var data = (TextAsset)Resources.Load("Data/CraftData");
+        string text = data.text;
+        data.text = text + "\n";
         var loader = Add<DataLoader>("DataLoader");
         Frames(220);
+        data.text = text;
         Assert.Equal(7, loader.recipes.Length);
         Assert.Equal(ItemType.Club, loader.recipes[0].result);
         Assert.Equal(new[] { (ItemType.Wood, 1), (ItemType.Stone, 1) }, loader.recipes[0].ingredients.Select(i => (i.type, i.count)));
