@@ -93,9 +93,9 @@ public class InventoryBackpackBox : InventoryPanel
         if (itemsDictionary.ContainsKey(type))
         {
             item = itemsDictionary[type];
-            // The object is destroyed here but item.count and the backpack sync below still run on
-            // it.
-            if(count <= 0)
+            // A stack taken to 0 or below is destroyed here, but item.count and the backpack sync
+            // below still run on it.
+            if(item.count + count <= 0)
             {
                 itemsDictionary.Remove(type);
                 Destroy(item.gameObject);

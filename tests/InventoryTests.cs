@@ -65,6 +65,9 @@ public class InventoryTests : SceneTest {
         gc.playerData.counterGathered[(int)ItemType.Wood] = 7;
         box.UpdateItemsCount();
         Assert.Equal(7, InBox(box, ItemType.Wood));
+        gc.playerData.counterGathered[(int)ItemType.Wood] = 5;
+        box.UpdateItemsCount();
+        Assert.Equal((5, 5), (InBox(box, ItemType.Wood), InBackpack(ItemType.Wood)));
     }
 
     [Fact]
