@@ -71,8 +71,8 @@ public class BotSpawnPoint : MonoBehaviour {
 	void CreateBot(BotType type) {
 		rnd = Random.Range (0, 100);
 		// Random.Range with ints excludes 100, so rnd is 0..99 and the chance is
-		// (RandomInstancePercent+1)%, e.g. 51% for 50.
-		if (rnd <= RandomInstancePercent) {
+		// RandomInstancePercent%.
+		if (rnd < RandomInstancePercent) {
 			d = (pltr.position-transform.position).sqrMagnitude;
 			// Squared distances avoid a square root; e.g. with 70 and 180 the band is 4900 < d <
 			// 32400, so the player must be between 70 and 180 units away.
