@@ -12,8 +12,8 @@ public class LateUpdateScale : MonoBehaviour {
         sb = GetComponent<Scrollbar>();
 	}
 	
-	// Update is called once per frame
-	void Update ()
+	// LateUpdate is called once per frame, after every Update
+	void LateUpdate ()
     {
         sb.size = 0;
 	}

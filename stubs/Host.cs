@@ -1,6 +1,6 @@
-// Stand-in for the Unity player loop: the host's part. RunFrame runs one frame (Start, Update, due
-// invokes, then the frame's destroys), UnloadScene clears the scene and MakePrefab turns an object
-// into an asset outside the scene. Messages go to methods by name, private ones too.
+// Stand-in for the Unity player loop: the host's part. RunFrame runs one frame (Start, Update,
+// LateUpdate, due invokes, then the frame's destroys), UnloadScene clears the scene and MakePrefab
+// turns an object into an asset outside the scene. Messages go to methods by name, private ones too.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,6 +40,10 @@ namespace UnityEngine
             foreach (MonoBehaviour b in live.Where(b => b.started && b.isActiveAndEnabled))
             {
                 Send(b, "Update", null);
+            }
+            foreach (MonoBehaviour b in live.Where(b => b.started && b.isActiveAndEnabled))
+            {
+                Send(b, "LateUpdate", null);
             }
             invokes.RemoveAll(i => i.target == null);
             foreach (Invoke i in invokes.ToArray())
