@@ -100,11 +100,11 @@ public class BotSpawnPoint : MonoBehaviour {
 					}
 					if (md > 8) {
 						if (type == BotType.Fish) {
-							g = Instantiate (Resources.Load ("Bots/" + FishPrefabNames[Random.Range(0, FishPrefabNames.Length)]), transform.position + new Vector3 (0.0f, 1.0f, 0.0f), Quaternion.Euler (new Vector3 (0.0f, (float)Random.Range (0, 359), 0.0f))) as GameObject;
+							g = Instantiate (Resources.Load ("Bots/" + FishPrefabNames[Random.Range(0, FishPrefabNames.Length)]), transform.position + new Vector3 (0.0f, 1.0f, 0.0f), Quaternion.Euler (new Vector3 (0.0f, Random.Range (0, 359), 0.0f))) as GameObject;
 						} else if (type == BotType.Terrestrial) {
-							g = Instantiate (Resources.Load ("Bots/" + PrefabNames[Random.Range(0, PrefabNames.Length)]), transform.position + new Vector3 (0.0f, 1.0f, 0.0f), Quaternion.Euler (new Vector3 (0.0f, (float)Random.Range (0, 359), 0.0f))) as GameObject;
+							g = Instantiate (Resources.Load ("Bots/" + PrefabNames[Random.Range(0, PrefabNames.Length)]), transform.position + new Vector3 (0.0f, 1.0f, 0.0f), Quaternion.Euler (new Vector3 (0.0f, Random.Range (0, 359), 0.0f))) as GameObject;
 						} else if (type == BotType.Bird) {
-							g = Instantiate (Resources.Load ("Bots/" + BirdPrefabNames[Random.Range(0, BirdPrefabNames.Length)]), transform.position + new Vector3 (0.0f, 10.0f, 0.0f), Quaternion.Euler (new Vector3 (0.0f, (float)Random.Range (0, 359), 0.0f))) as GameObject;
+							g = Instantiate (Resources.Load ("Bots/" + BirdPrefabNames[Random.Range(0, BirdPrefabNames.Length)]), transform.position + new Vector3 (0.0f, 10.0f, 0.0f), Quaternion.Euler (new Vector3 (0.0f, Random.Range (0, 359), 0.0f))) as GameObject;
 						}
 						g.transform.SetParent(this.transform);
 						bots.Add (g);

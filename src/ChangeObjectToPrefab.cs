@@ -22,9 +22,7 @@ public class ChangeObjectToPrefab : MonoBehaviour {
 		if (doIt) {
 			for (int i = 0; i < objects.Length; i ++) {
 				Transform t1 = objects [i];
-				GameObject c1;
-
-				c1 = Instantiate (prefab, t1.position, t1.rotation) as GameObject;
+				GameObject c1 = Instantiate (prefab, t1.position, t1.rotation) as GameObject;
 
 				c1.name = prefab.name;
 				c1.transform.parent = this.transform;

@@ -31,11 +31,11 @@ public class Flower : MonoBehaviour {
             // on tick 201.
             if (ilife < 50) {
                 treec.loot.ingredients[0].count = 1;
-                transform.localScale = new Vector3((float)ilife/50f, 1f, 1f);
+                transform.localScale = new Vector3(ilife/50f, 1f, 1f);
             } else if (ilife > 150)
             {
                 treec.loot.ingredients[0].count = 1;
-                transform.localScale = new Vector3(1f-(float)(ilife-150) / 50f, 1f, 1f);
+                transform.localScale = new Vector3(1f-(ilife-150) / 50f, 1f, 1f);
             }
             else
             {
@@ -45,7 +45,7 @@ public class Flower : MonoBehaviour {
             // height.
             transform.localScale = new Vector3(transform.localScale.x, transform.localScale.x*0.5f+0.5f, transform.localScale.x * 0.5f + 0.5f);
             // The reward scales with width. For example, width 0.5 with max 40 gives 20.
-            gethealthcur = (int)((float)transform.localScale.x * gethealthmax);
+            gethealthcur = (int)(transform.localScale.x * gethealthmax);
             if (ilife>200)
             {
                 Destroy(gameObject);

@@ -16,7 +16,7 @@ public class HealthBarResources : MonoBehaviour {
         if (t < 0 && bar.activeSelf) {
             bar.SetActive(false);
         } else if (res != null) {
-            ind.fillAmount = (float)res.treeHealth / (float)res.treeHealthMax;
+            ind.fillAmount = (float)res.treeHealth / res.treeHealthMax;
         } else {
             // With no resource the timer is zeroed, so the bar hides on a following frame.
             t = 0f;

@@ -7,7 +7,6 @@ public class MapaPosition : MonoBehaviour
 {
     private Transform tr;
     public Transform pltr;
-    private RectTransform rt;
 
     public float cx = -88;
     public float cy = 43.5f;

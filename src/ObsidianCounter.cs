@@ -23,7 +23,6 @@ public class ObsidianCounter : MonoBehaviour
     private float pauseTemblor;
     private float startPauseTemblor;
     private int currAdd;
-    private float pauseSave;
 	private bool first = true;
 	private int timeMinuteCount = 12;
 
@@ -39,7 +38,7 @@ public class ObsidianCounter : MonoBehaviour
         // Transparent white, used as the hidden state of the next-stage text.
         col2 = new Color(col1.r, col1.g, col1.b, 0);
         textNextStage.color = col2;
-        fillObsidian.fillAmount = (float)currCont / (float)maxCount;
+        fillObsidian.fillAmount = (float)currCont / maxCount;
         // Saved values replace the defaults set above, including maxCount and the stage.
         LoadParametrs();
 
@@ -133,7 +132,7 @@ public class ObsidianCounter : MonoBehaviour
         maxCount = PlayerPrefs.GetInt("maxCount", maxCount);
         textStage.text = "Stage " + countStage.ToString();
         textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
-        fillObsidian.fillAmount = (float)currCont / (float)maxCount;
+        fillObsidian.fillAmount = (float)currCont / maxCount;
     }
 
     public void AddObsidian(int c)
@@ -146,7 +145,7 @@ public class ObsidianCounter : MonoBehaviour
         if (currCont >= maxCount)
             NextStage();
         textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
-        fillObsidian.fillAmount = (float)currCont / (float)maxCount;
+        fillObsidian.fillAmount = (float)currCont / maxCount;
         
     }
 
@@ -155,7 +154,7 @@ public class ObsidianCounter : MonoBehaviour
         print("SetContObsidian " + count.ToString());
         currCont = count;
         textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
-        fillObsidian.fillAmount = (float)currCont / (float)maxCount;
+        fillObsidian.fillAmount = (float)currCont / maxCount;
     }
     public int GetCountObsidian()
     {
@@ -180,7 +179,7 @@ public class ObsidianCounter : MonoBehaviour
         // Targets double: 10, 20, 40 and so on.
         maxCount *= 2;
         textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
-        fillObsidian.fillAmount = (float)currCont / (float)maxCount;
+        fillObsidian.fillAmount = (float)currCont / maxCount;
         k = 2.5f;
         // Stops a pending jolt penalty after a stage-up.
         state = 0;

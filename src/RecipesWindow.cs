@@ -48,8 +48,7 @@ public class RecipesWindow : MonoBehaviour
     /// </summary>
     public void DeleteChildrens(Transform tr)
     {
-        RecipeItem[] rt;
-        rt = tr.GetComponentsInChildren<RecipeItem>();
+        RecipeItem[] rt = tr.GetComponentsInChildren<RecipeItem>();
 	    for (int i=0;i<rt.Length;i++)
         {
             Object.Destroy(rt[i].gameObject);
@@ -144,7 +143,6 @@ public class RecipesWindow : MonoBehaviour
             }
 
             ColorBlock cb = recipeItem.button.colors;
-            Sprite s = recipeItem.gameObject.GetComponent<Image>().sprite;
             cb.normalColor = available ? activeColor : inactiveColor;
             // Highlighted color follows normal so hovering does not hide the availability tint.
             cb.highlightedColor = cb.normalColor;
