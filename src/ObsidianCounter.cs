@@ -11,14 +11,14 @@ public class ObsidianCounter : MonoBehaviour
     public Text textCountObsidian;
     public Text textStage;
     public int maxCount;
-    private int currCont;
+    private int currCount;
     private int countStage;
     public Text textNextStage;
-    private Color col1;
-    private Color col2;
-    private float k;
-    private int state;
-    private int state1;
+    private Color shownColor;
+    private Color hiddenColor;
+    private float fade;
+    private int addState;
+    private int tremorState;
     private float pauseAdd;
     private float pauseTemblor;
     private float startPauseTemblor;
@@ -33,12 +33,12 @@ public class ObsidianCounter : MonoBehaviour
         instance = this;
         countStage = 1;
         textStage.text = "Stage " + countStage.ToString();
-        textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
-        col1 = Color.white;
+        textCountObsidian.text = currCount.ToString() + "/" + maxCount.ToString();
+        shownColor = Color.white;
         // Transparent white, used as the hidden state of the next-stage text.
-        col2 = new Color(col1.r, col1.g, col1.b, 0);
-        textNextStage.color = col2;
-        fillObsidian.fillAmount = (float)currCont / maxCount;
+        hiddenColor = new Color(shownColor.r, shownColor.g, shownColor.b, 0);
+        textNextStage.color = hiddenColor;
+        fillObsidian.fillAmount = (float)currCount / maxCount;
         // Saved values replace the defaults set above, including maxCount and the stage.
         LoadParametrs();
 
@@ -47,15 +47,15 @@ public class ObsidianCounter : MonoBehaviour
     // Update is called once per frame
     void Update ()
     {
-        if (k > 0)
+        if (fade > 0)
         {
-            // The label fades from k = 2.5 down, fully visible until k drops below 1.
-            textNextStage.color = Color.Lerp(col2, col1, k);
-            k -= 0.02f;
+            // fade runs down from 2.5; the label stays fully visible until it drops below 1.
+            textNextStage.color = Color.Lerp(hiddenColor, shownColor, fade);
+            fade -= 0.02f;
         }
-        if (state == 0)
+        if (addState == 0)
         {
-            if (state1 == 0)
+            if (tremorState == 0)
             {
 				// First tremor waits 240 s; later gaps start at 720 s, shrink by 120 s to 480 s,
 				// then stay at 360 s.
@@ -74,17 +74,17 @@ public class ObsidianCounter : MonoBehaviour
 					}
 				}
                 pauseTemblor = startPauseTemblor;
-                state1 = 1;
+                tremorState = 1;
             }
-            else if(state1 == 1)
+            else if(tremorState == 1)
             {
-                // A save taken at pauseTemblor = 0 with state1 = 1 and then loaded fires the
+                // A save taken at pauseTemblor = 0 with tremorState = 1 and then loaded fires the
                 // tremor on the next frame.
                 if(pauseTemblor < 0)
                 {
                     CamJoltBihavior.instance.Jolt();
                     pauseTemblor = 0;
-                    state1 = 0;
+                    tremorState = 0;
                     filleTemblor.fillAmount = 0;
                 }
                 else
@@ -94,7 +94,7 @@ public class ObsidianCounter : MonoBehaviour
                 }
             }
         }
-        else if(state == 1)
+        else if(addState == 1)
         {
             // Once no obsidian is added for 0.7 s, a jolt takes back a fifth of the total ever
             // added; 7 adds take 1.
@@ -102,7 +102,7 @@ public class ObsidianCounter : MonoBehaviour
             {
                 CamJoltBihavior.instance.Jolt();
                 instance.AddObsidian(-currAdd / 5);
-                state = 0;
+                addState = 0;
             }
             else
             {
@@ -113,7 +113,7 @@ public class ObsidianCounter : MonoBehaviour
 
     public void SaveParametrs()
     {
-        PlayerPrefs.SetInt("state1", state1);
+        PlayerPrefs.SetInt("state1", tremorState);
         PlayerPrefs.SetFloat("startPauseTemblor", startPauseTemblor);
         PlayerPrefs.SetFloat("pauseTemblor", pauseTemblor);
         PlayerPrefs.SetInt("Stage", countStage);
@@ -123,7 +123,7 @@ public class ObsidianCounter : MonoBehaviour
 
     public void LoadParametrs()
     {
-        state1 = PlayerPrefs.GetInt("state1");
+        tremorState = PlayerPrefs.GetInt("state1");
         startPauseTemblor = PlayerPrefs.GetFloat("startPauseTemblor");
         pauseTemblor = PlayerPrefs.GetFloat("pauseTemblor");
         // Loading a save skips the initial 240 s gap.
@@ -131,40 +131,40 @@ public class ObsidianCounter : MonoBehaviour
         countStage = PlayerPrefs.GetInt("Stage", 1);
         maxCount = PlayerPrefs.GetInt("maxCount", maxCount);
         textStage.text = "Stage " + countStage.ToString();
-        textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
-        fillObsidian.fillAmount = (float)currCont / maxCount;
+        textCountObsidian.text = currCount.ToString() + "/" + maxCount.ToString();
+        fillObsidian.fillAmount = (float)currCount / maxCount;
     }
 
     public void AddObsidian(int c)
     {
-        currCont += c;
-        if (currCont < 0)
-            currCont = 0;
+        currCount += c;
+        if (currCount < 0)
+            currCount = 0;
         // A single check means one call can raise the stage only once even if the surplus still
         // exceeds the new target.
-        if (currCont >= maxCount)
+        if (currCount >= maxCount)
             NextStage();
-        textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
-        fillObsidian.fillAmount = (float)currCont / maxCount;
+        textCountObsidian.text = currCount.ToString() + "/" + maxCount.ToString();
+        fillObsidian.fillAmount = (float)currCount / maxCount;
         
     }
 
     public void SetCountObsidian(int count)
     {
         print("SetContObsidian " + count.ToString());
-        currCont = count;
-        textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
-        fillObsidian.fillAmount = (float)currCont / maxCount;
+        currCount = count;
+        textCountObsidian.text = currCount.ToString() + "/" + maxCount.ToString();
+        fillObsidian.fillAmount = (float)currCount / maxCount;
     }
     public int GetCountObsidian()
     {
-        print("GetContObsidian " + currCont.ToString());
-        return currCont;
+        print("GetContObsidian " + currCount.ToString());
+        return currCount;
     }
 
     public void AddObsidian()
     {
-        state = 1;
+        addState = 1;
         AddObsidian(1);
         currAdd ++;
         pauseAdd = 0;
@@ -175,13 +175,13 @@ public class ObsidianCounter : MonoBehaviour
     {
         countStage++;
         textStage.text = "Stage " + countStage.ToString();
-        currCont -= maxCount;
+        currCount -= maxCount;
         // Targets double: 10, 20, 40 and so on.
         maxCount *= 2;
-        textCountObsidian.text = currCont.ToString() + "/" + maxCount.ToString();
-        fillObsidian.fillAmount = (float)currCont / maxCount;
-        k = 2.5f;
+        textCountObsidian.text = currCount.ToString() + "/" + maxCount.ToString();
+        fillObsidian.fillAmount = (float)currCount / maxCount;
+        fade = 2.5f;
         // Stops a pending jolt penalty after a stage-up.
-        state = 0;
+        addState = 0;
     }
 }
