@@ -5,9 +5,9 @@ public class DataLoader : MonoBehaviour {
     public CraftingRecipe[] recipes;
     private string[] strLines;
     private string[] strLine;
-    private int k;
-    private int t;
-    private bool b;
+    private int loadFrame;
+    private int waitFrames;
+    private bool waited;
 
     void Awake() {
     }
@@ -17,17 +17,17 @@ public class DataLoader : MonoBehaviour {
     /// 200 for reading, sizing, results and ingredients.
     /// </summary>
     void Update() {
-        if (!b) {
-            t++;
-            if (t > 10) {
-                b = true;
+        if (!waited) {
+            waitFrames++;
+            if (waitFrames > 10) {
+                waited = true;
             }
         }
-        if (b) {
-            k++;
-            if (k == 10) {
-                TextAsset a = Resources.Load("Data/CraftData") as TextAsset;
-                strLines = a.text.TrimEnd().Split('\n');
+        if (waited) {
+            loadFrame++;
+            if (loadFrame == 10) {
+                TextAsset craftData = Resources.Load("Data/CraftData") as TextAsset;
+                strLines = craftData.text.TrimEnd().Split('\n');
                 // Resources/Data/CraftData gives one recipe per line; a trailing line break adds none.
                 recipes = new CraftingRecipe[strLines.Length];
 
@@ -35,7 +35,7 @@ public class DataLoader : MonoBehaviour {
                     strLine = strLines[i].Split('\t');
                 }
             }
-            if (k == 50) {
+            if (loadFrame == 50) {
                 for (int i = 0; i < strLines.Length; i++) {
                     strLine = strLines[i].Split('\t');
                     // Each line is tab-separated: the result first, then type/count pairs. For
@@ -43,14 +43,14 @@ public class DataLoader : MonoBehaviour {
                     recipes[i].ingredients = new CraftingIngredient[(strLine.Length - 1) / 2];
                 }
             }
-            if (k == 100) {
+            if (loadFrame == 100) {
                 for (int i = 0; i < strLines.Length; i++) {
                     strLine = strLines[i].Split('\t');
                     recipes[i].result = (ItemType)Enum.Parse(typeof(ItemType), strLine[0]);
                 }
             }
 
-            if (k == 200) {
+            if (loadFrame == 200) {
                 for (int i = 0; i < strLines.Length; i++) {
                     strLine = strLines[i].Split('\t');
                     for (int j = 0; j < (strLine.Length - 1) / 2; j++) {
