@@ -10,10 +10,10 @@ public class Creator : MonoBehaviour
 
     private float fbGridSize;
     private GameController gc;
-    private float tk;
-    private float tkr;
+    private float gridStep;
+    private float rotationStep;
 
-    private MeshFilter rend;
+    private MeshFilter meshFilter;
     private Slider slide;
 
     public Vector3 offsetPosition;
@@ -28,14 +28,14 @@ public class Creator : MonoBehaviour
         gc.btnCreator.transform.localScale = new Vector3(0f, 0f, 0f);
         gc.Slider.transform.localScale = new Vector3(0f, 0f, 0f);
         fbGridSize = gc.fbGridSize;
-        tk = fbGridSize * 2;
-        tkr = 45f;
-        rend = GetComponent<MeshFilter>();
+        gridStep = fbGridSize * 2;
+        rotationStep = 45f;
+        meshFilter = GetComponent<MeshFilter>();
         slide = GameController.Instance.Slider.GetComponent<Slider>();
     }
-    void UpdateObj(ItemType it, Transform tr, int k=2)
+    void UpdateObj(ItemType it, Transform tr, int gridCells=2)
     {
-        tk = fbGridSize * k;
+        gridStep = fbGridSize * gridCells;
         // The slider value is doubled into degrees of yaw, so a slider at 90 turns the preview 180
         // degrees plus the y offset.
         tr.eulerAngles = new Vector3(offsetRotation.x, slide.value*2 + offsetRotation.y, offsetRotation.z);
@@ -48,7 +48,7 @@ public class Creator : MonoBehaviour
     public void UpdateObj2(GameObject obj)
     {
         // The mesh and all three offsets come from the ReferenceOnMeshFilter on the chosen object.
-        rend.mesh = obj.GetComponent<ReferenceOnMeshFilter>().Mesh.mesh;
+        meshFilter.mesh = obj.GetComponent<ReferenceOnMeshFilter>().Mesh.mesh;
         transform.localScale = obj.transform.localScale;
         transform.rotation = obj.transform.rotation;
 
@@ -67,9 +67,9 @@ public class Creator : MonoBehaviour
             case ItemType.BStair:
                 tr.position += new Vector3(0f, 0.2f, 0f);
                 
-                // Player yaw snaps to multiples of tkr (45) plus 90. For example, yaw 100 gives
-                // round(2.22)*45+90 = 180.
-                tr.rotation = Quaternion.Euler(0f, Mathf.Round(plrtr.rotation.eulerAngles.y / tkr) * tkr+90f, 0f);
+                // Player yaw snaps to multiples of rotationStep (45) plus 90. For example, yaw 100
+                // gives round(2.22)*45+90 = 180.
+                tr.rotation = Quaternion.Euler(0f, Mathf.Round(plrtr.rotation.eulerAngles.y / rotationStep) * rotationStep+90f, 0f);
 
                 break;
             case ItemType.BTable:
