@@ -34,7 +34,7 @@ public class BotSpawnPoint : MonoBehaviour {
 		}
 	}
 	
-	private float d, md, t;
+	private float d, nearestBotDistance, t;
 	private GameObject g;
 	private int rnd;
 
@@ -81,14 +81,14 @@ public class BotSpawnPoint : MonoBehaviour {
 				// The limit counts this point's own live bots.
 				int numbots = bots.FindAll(b => b != null).Count;
 				if (numbots < MaxBotsInSpawnPoint) {
-					md = 99999.0f;
+					nearestBotDistance = 99999.0f;
 					for (int i=0; i < bnum; i++) {
 						if (bots[i] != null) {
 							d = Vector3.Distance (bots [i].transform.position, transform.position);
 							// Distances at or below 0.001 are ignored, so a bot sitting exactly on
 							// the point does not block spawning.
-							if (d > 0.001f && d < md) {
-								md = d;
+							if (d > 0.001f && d < nearestBotDistance) {
+								nearestBotDistance = d;
 							}
 						} else {
 							// Destroyed bots read as null; they are pruned here, and i and bnum
@@ -98,7 +98,7 @@ public class BotSpawnPoint : MonoBehaviour {
 							bnum--;
 						}
 					}
-					if (md > 8) {
+					if (nearestBotDistance > 8) {
 						if (type == BotType.Fish) {
 							g = Instantiate (Resources.Load ("Bots/" + FishPrefabNames[Random.Range(0, FishPrefabNames.Length)]), transform.position + new Vector3 (0.0f, 1.0f, 0.0f), Quaternion.Euler (new Vector3 (0.0f, Random.Range (0, 359), 0.0f))) as GameObject;
 						} else if (type == BotType.Terrestrial) {
