@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class Coin : MonoBehaviour {
-	private float _a;
-	private float _y;
+	private float _phase;
+	private float _startY;
 	public int addMoney;
 	void Start () {
-		_y = transform.position.y;
+		_startY = transform.position.y;
 		// Tipped 90 degrees so that the Update spin turns about its local z axis.
 		transform.Rotate(90f, 0f, 0f);
 	}
@@ -21,9 +21,9 @@ public class Coin : MonoBehaviour {
 	}
 
 	void Update () {
-		_a+=Time.deltaTime*2;
+		_phase+=Time.deltaTime*2;
 		// Bobs 0.125 above and below its start height, with one cycle about every 3.14 seconds.
-		transform.position=new Vector3(transform.position.x, _y+Mathf.Sin(_a)*0.125f, transform.position.z);
+		transform.position=new Vector3(transform.position.x, _startY+Mathf.Sin(_phase)*0.125f, transform.position.z);
 		transform.Rotate(new Vector3(0f,0f, 150*Time.deltaTime));
 	}
 }

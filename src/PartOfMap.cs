@@ -10,18 +10,18 @@ public class PartOfMap : MonoBehaviour
     public GameObject partmapa;
     public AudioSource coin;
     private float t;
-    private float vy;
+    private float startY;
 
     void Awake()
     {
-        vy = transform.position.y;
+        startY = transform.position.y;
     }
 
     void Update()
     {
         t += Time.deltaTime;
         // Bobs ±0.15 around the starting height with period 2π/7, about 0.9 s.
-        transform.position = new Vector3(transform.position.x, vy + Mathf.Sin(t*7)*0.15f, transform.position.z);
+        transform.position = new Vector3(transform.position.x, startY + Mathf.Sin(t*7)*0.15f, transform.position.z);
     }
 
     void OnTriggerEnter(Collider col)
