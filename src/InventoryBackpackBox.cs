@@ -63,7 +63,7 @@ public class InventoryBackpackBox : InventoryPanel
     /// <summary>
     /// Removes the whole stack regardless of count; the bool only selects this overload.
     /// </summary>
-    public void RemoveItem(ItemType type, bool a)
+    public void RemoveItem(ItemType type, bool wholeStack)
     {
         if (itemsDictionary.ContainsKey(type))
         {
@@ -144,7 +144,7 @@ public class InventoryBackpackBox : InventoryPanel
     /// <summary>
     /// Sets the stack to count exactly instead of adding, with no slot limit and no backpack sync.
     /// </summary>
-    public void UpdateItemCount(ItemType type, int count, bool a)
+    public void UpdateItemCount(ItemType type, int count, bool exactCount)
     {
         InventoryItem item;
         if (itemsDictionary.ContainsKey(type))

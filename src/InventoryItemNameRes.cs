@@ -11,7 +11,7 @@ public class InventoryItemNameRes : MonoBehaviour
     public bool isInventory;
 
     private Text txt;
-    private ItemType it;
+    private ItemType type;
 
     public void UpdateName()
     {
@@ -19,16 +19,16 @@ public class InventoryItemNameRes : MonoBehaviour
         // When isInventory is false the type comes from inv; when true, from ing's ingredient.
         if (!isInventory)
         {
-             it = inv.type;
+             type = inv.type;
         }
         else
         {
-            it = ing.ingredient.type;
+            type = ing.ingredient.type;
         }
 
         // Fixed display strings for each type; several differ from the enum names, such as Club
         // shown as "Stone Axe" and Bottle as "Water".
-        switch (it)
+        switch (type)
         {
             // Fists gets no label, the same as any type not listed.
             case ItemType.Fists:

@@ -9,13 +9,13 @@ public class LateUpdateScale : MonoBehaviour {
 	// Use this for initialization
 	void Awake ()
     {
-        sb = GetComponent<Scrollbar>();
+        scrollbar = GetComponent<Scrollbar>();
 	}
 	
 	// LateUpdate is called once per frame, after every Update
 	void LateUpdate ()
     {
-        sb.size = 0;
+        scrollbar.size = 0;
 	}
-    private Scrollbar sb;
+    private Scrollbar scrollbar;
 }
