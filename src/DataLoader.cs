@@ -28,7 +28,8 @@ public class DataLoader : MonoBehaviour {
             if (loadFrame == 10) {
                 TextAsset craftData = Resources.Load("Data/CraftData") as TextAsset;
                 strLines = craftData.text.TrimEnd().Split('\n');
-                // Resources/Data/CraftData gives one recipe per line; a trailing line break adds none.
+                // Resources/Data/CraftData gives one recipe per line; a trailing line break adds
+                // none.
                 recipes = new CraftingRecipe[strLines.Length];
 
                 for (int i = 0; i < recipes.Length; i++) {
